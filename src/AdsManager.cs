@@ -51,7 +51,7 @@ public class AdsManager : MonoBehaviour
                     break;
                 case "Easy":
                 case "Medium":
-                case "Hard":
+                case "Expert":
                     // In a level, Back first hides re. It leaves for Main only when re is already
                     // hidden.
                     if (re.enabled == true)
