@@ -132,7 +132,7 @@ public class RoundTests {
 		Hit (Bird (true));
 		Run ("wait 1");
 		Assert.True (Find<Canvas> ("Correct").enabled);
-		Assert.Equal (5, PlayerPrefs.GetInt ("mCoins") + PlayerPrefs.GetInt ("eCoins") - 5);
+		Assert.Equal ("5 5", PlayerPrefs.GetInt ("mCoins") + " " + PlayerPrefs.GetInt ("eCoins"));
 		Run ("click Arrow Menu");
 		Assert.Equal ("Main", Application.loadedLevelName);
 		Assert.Equal (1, PlayerPrefs.GetInt ("e" + question));
