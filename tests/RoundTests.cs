@@ -11,20 +11,24 @@ public class RoundTests {
 	}
 
 	/// <summary>
-	/// Starts the round, shoots, and puts the arrow on the bird.
+	/// Puts the flying arrow on the bird.
 	/// </summary>
-	static void Hit (GameObject bird, string arrow = "Arrow(Clone)") {
-		if (arrow == "Arrow(Clone)") {
-			Run ("click UI Play", "mouse 0 4", "click Archer down", "click Archer up");
-		}
+	static void Hit (GameObject bird, string arrow) {
 		Find (arrow).transform.position = bird.transform.position;
 		Run ("wait 0.1");
 	}
 
+	/// <summary>
+	/// Starts the round, shoots, and puts the arrow on the bird.
+	/// </summary>
+	static void Shoot (GameObject bird) {
+		Run ("click UI Play", "mouse 0 4", "click Archer down", "click Archer up");
+		Hit (bird, "Arrow(Clone)");
+	}
+
 	[Fact]
 	public void StartShowsAnUnfinishedQuestionOnTheBirds () {
-		Scenes.Open ("Main");
-		Run ("click Menu Reset");
+		Fresh ("Main");
 		PlayerPrefs.SetInt ("e0", 1);
 		PlayerPrefs.SetInt ("e2", 1);
 		Scenes.Open ("Easy");
@@ -109,7 +113,7 @@ public class RoundTests {
 		Fresh ("Medium");
 		var question = Questions.questionM;
 		var bird = Bird (true);
-		Hit (bird);
+		Shoot (bird);
 		Assert.False (Find<Canvas> ("Correct").enabled);
 		Assert.Equal (9, PlayerPrefs.GetInt ("mCoins"));
 		Assert.Equal (2.5f, bird.GetComponent<Rigidbody2D> ().gravityScale);
@@ -129,7 +133,7 @@ public class RoundTests {
 	public void WonQuestionIsDoneWhenLeftAndEasyKeepsTotals () {
 		Fresh ("Easy");
 		var question = Questions.questionE;
-		Hit (Bird (true));
+		Shoot (Bird (true));
 		Run ("wait 1");
 		Assert.True (Find<Canvas> ("Correct").enabled);
 		Assert.Equal ("5 5", PlayerPrefs.GetInt ("mCoins") + " " + PlayerPrefs.GetInt ("eCoins"));
@@ -144,7 +148,7 @@ public class RoundTests {
 		Questions.questionH = 2;
 		Scenes.Open ("Expert");
 		PlayerPrefs.SetInt ("eCoins", 3);
-		Hit (Bird (false));
+		Shoot (Bird (false));
 		Assert.Equal (2, PlayerPrefs.GetInt ("eCoins"));
 		Run ("wait 1");
 		Assert.True (Find<Canvas> ("Wrong").enabled);
@@ -158,7 +162,7 @@ public class RoundTests {
 	public void WrongHitAtZeroStaysZero () {
 		Fresh ("Medium");
 		PlayerPrefs.SetInt ("mCoins", 0);
-		Hit (Bird (false));
+		Shoot (Bird (false));
 		Assert.Equal (0, PlayerPrefs.GetInt ("mCoins"));
 	}
 
