@@ -94,6 +94,9 @@ public class Cert : MonoBehaviour {
 
 	void loadUN (FBResult result){
 		var data = Json.Deserialize(result.Text) as IDictionary;
+		if (data == null || data["name"] == null) {
+			return;
+		}
 		// Both name labels show the same profile name.
 		mName.text = data["name"].ToString();
 		eName.text = data["name"].ToString();

@@ -164,6 +164,9 @@ public class eSocial : MonoBehaviour {
 
 	void loadUN (FBResult result){
 		var data = Json.Deserialize(result.Text) as IDictionary;
+		if (data == null || data["name"] == null) {
+			return;
+		}
 		uN.text = data["name"].ToString();
 	}
 
