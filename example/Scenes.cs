@@ -92,6 +92,7 @@ public static class Scenes {
 		var cells = rows.Select (r => r.Split ('|')).ToArray ();
 		var camera = Make<Camera> ("Camera");
 		camera.gameObject.tag = "MainCamera";
+		camera.transform.position = new Vector3 (0, 0, -10);
 		var questions = camera.gameObject.AddComponent<Questions> ();
 		questions.q = Label ("Question", "", 0, 4);
 		questions.questions = cells.Select (c => c[0]).ToArray ();

@@ -17,7 +17,8 @@ public class Archer : MonoBehaviour {
         {
             if(Input.GetMouseButton(0))
         {
-                mousePosition = Input.mousePosition;
+                mousePosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+                mousePosition.z = transform.position.z;
                     Vector3 diff = mousePosition - transform.position;
                     float angle = Mathf.Atan2(diff.y, diff.x) * Mathf.Rad2Deg;
                     transform.rotation = Quaternion.AngleAxis(angle, Vector3.forward);
@@ -47,7 +48,7 @@ public class Archer : MonoBehaviour {
         Vector3 dir = mousePosition - transform.position;
         dir.Normalize();
         arr.GetComponent<Rigidbody2D>().velocity = dir * power;
-        Destroy(arr, 2f);
+        arr.GetComponent<Arrow>().Invoke("Miss", 2f);
         StopCoroutine("en");
         // Power resets to 1, not 0, so the next charge starts from 1.
         power = 1;

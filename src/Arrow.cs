@@ -68,6 +68,17 @@ public class Arrow : MonoBehaviour {
 	}
 
 
+	/// <summary>
+	/// Two seconds after the shot, an arrow that hit no bird is removed. One that hit stays, so its
+	/// result still shows.
+	/// </summary>
+	void Miss (){
+		if (check) {
+			Destroy (gameObject);
+		}
+	}
+
+
 	void Wrong (){
 		wrongCanvas.enabled = true;
 		Time.timeScale = 0f;

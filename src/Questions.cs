@@ -222,6 +222,8 @@ public class Questions : MonoBehaviour {
 			questionH = 0;
 		}
 		PlayerPrefs.Save ();
+		// Already marked, so OnDestroy must not mark the cleared index 0 as well.
+		won = false;
 
 		Application.LoadLevel (Application.loadedLevel);
 	}

@@ -11,6 +11,15 @@ public class RoundTests {
 	}
 
 	/// <summary>
+	/// Holds the birds where they start, so that no other bird is near the one hit.
+	/// </summary>
+	static void Still () {
+		foreach (var bird in Engine.objects.Where (o => o.tag == "Bird")) {
+			bird.GetComponent<Bird> ().speed = 0;
+		}
+	}
+
+	/// <summary>
 	/// Puts the flying arrow on the bird.
 	/// </summary>
 	static void Hit (GameObject bird, string arrow) {
@@ -19,10 +28,10 @@ public class RoundTests {
 	}
 
 	/// <summary>
-	/// Starts the round, shoots, and puts the arrow on the bird.
+	/// Starts the round, shoots, lets the arrow fly, and puts it on the bird.
 	/// </summary>
-	static void Shoot (GameObject bird) {
-		Run ("click UI Play", "mouse 0 4", "click Archer down", "click Archer up");
+	static void Shoot (GameObject bird, string flight = "wait 0") {
+		Run ("click UI Play", "mouse 800 810", "click Archer down", "click Archer up", flight);
 		Hit (bird, "Arrow(Clone)");
 	}
 
@@ -93,9 +102,9 @@ public class RoundTests {
 	[Fact]
 	public void ArcherAimsChargesAndShoots () {
 		Fresh ("Easy");
-		Run ("click UI Play", "mouse 0 -11");
+		Run ("click UI Play", "mouse 260 0");
 		Assert.Equal (-45, Find ("Archer").transform.rotation.eulerAngles.z, 3);
-		Run ("click Archer down", "mouse 5 0", "wait 0.2");
+		Run ("click Archer down", "mouse 1250 450", "wait 0.2");
 		Assert.Equal (-45, Find ("Archer").transform.rotation.eulerAngles.z, 3);
 		Assert.True (Find<Slider> ("Power").value > 5);
 		var power = Find<Archer> ("Archer").power;
@@ -110,8 +119,9 @@ public class RoundTests {
 
 	[Fact]
 	public void CorrectHitAddsFourAndNextGoesOn () {
-		Fresh ("Medium");
-		var question = Questions.questionM;
+		Fresh ("Main");
+		Questions.questionM = 2;
+		Scenes.Open ("Medium");
 		var bird = Bird (true);
 		Shoot (bird);
 		Assert.False (Find<Canvas> ("Correct").enabled);
@@ -125,8 +135,8 @@ public class RoundTests {
 
 		Run ("click Arrow Next");
 		Assert.Equal ("Medium", Application.loadedLevelName);
-		Assert.Equal (1, PlayerPrefs.GetInt ("m" + question));
-		Assert.NotEqual (question, Questions.questionM);
+		Assert.Equal ("0 0 1", string.Join (" ", Enumerable.Range (0, 3).Select (i => PlayerPrefs.GetInt ("m" + i))));
+		Assert.NotEqual (2, Questions.questionM);
 	}
 
 	[Fact]
@@ -148,7 +158,8 @@ public class RoundTests {
 		Questions.questionH = 2;
 		Scenes.Open ("Expert");
 		PlayerPrefs.SetInt ("eCoins", 3);
-		Shoot (Bird (false));
+		Still ();
+		Shoot (Bird (false), "wait 1.5");
 		Assert.Equal (2, PlayerPrefs.GetInt ("eCoins"));
 		Run ("wait 1");
 		Assert.True (Find<Canvas> ("Wrong").enabled);
@@ -183,9 +194,7 @@ public class RoundTests {
 	[Fact]
 	public void EnemyShootsEveryFiveToSixSecondsAndNeverScores () {
 		Fresh ("Expert");
-		foreach (var bird in Engine.objects.Where (o => o.tag == "Bird")) {
-			bird.GetComponent<Bird> ().speed = 0;
-		}
+		Still ();
 		Run ("click UI Play");
 		var last = Time.time;
 		Run ("wait 1.02");

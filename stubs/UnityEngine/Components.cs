@@ -17,6 +17,14 @@ namespace UnityEngine {
 		public static Camera main {
 			get { return Engine.objects.Where (o => o.tag == "MainCamera").Select (o => o.GetComponent<Camera> ()).FirstOrDefault (); }
 		}
+
+		/// <summary>
+		/// The screen is 1600 x 900 pixels, 90 to a unit, centred on the camera; z is the distance
+		/// in front of it.
+		/// </summary>
+		public Vector3 ScreenToWorldPoint (Vector3 point) {
+			return transform.position + new Vector3 ((point.x - 800) / 90, (point.y - 450) / 90, point.z);
+		}
 	}
 
 

@@ -192,7 +192,7 @@ namespace UnityEngine {
 
 
 	/// <summary>
-	/// The host sets the mouse (in world units), whether button 0 is held, and the keys down for
+	/// The host sets the mouse (in screen pixels), whether button 0 is held, and the keys down for
 	/// the next frame.
 	/// </summary>
 	public static class Input {
