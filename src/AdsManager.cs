@@ -17,9 +17,9 @@ public class AdsManager : MonoBehaviour
     private void RequestBanner()
     {
         string adId = "YOUR_BANNER_AD_UNIT_ID";
-        BannerView bnner = new BannerView(adId, AdSize.Banner, AdPosition.Top);
+        BannerView banner = new BannerView(adId, AdSize.Banner, AdPosition.Top);
         AdRequest request = new AdRequest.Builder().Build();
-        bnner.LoadAd(request);
+        banner.LoadAd(request);
     }
     private void RequestInterstitial()
     {

@@ -42,10 +42,10 @@ public class Enemy : MonoBehaviour {
 
 
 	void Shoot (Vector3 vec){
-		GameObject _tp = Instantiate (arrow, instPos.position, instPos.rotation) as GameObject;
-		_tp.GetComponent<Rigidbody2D> ().velocity = vec.normalized * 25;
+		GameObject arr = Instantiate (arrow, instPos.position, instPos.rotation) as GameObject;
+		arr.GetComponent<Rigidbody2D> ().velocity = vec.normalized * 25;
 
 		// Arrows are removed after two seconds, hit or not.
-		Destroy (_tp, 2f);
+		Destroy (arr, 2f);
 	}
 }
