@@ -85,8 +85,8 @@ public class eSocial : MonoBehaviour {
 		if (Social.localUser.authenticated) {     
 
 			Social.ReportScore(PlayerPrefs.GetInt("mCoins", 5), "YOUR_MEDIUM_LEADERBOARD_ID", 
-			                   (bool successs) => {
-				if (successs) {
+			                   (bool reported) => {
+				if (reported) {
 					GooglePlayGames.PlayGamesPlatform.Instance.ShowLeaderboardUI("YOUR_MEDIUM_LEADERBOARD_ID");     
 				}
 			});
@@ -95,8 +95,8 @@ public class eSocial : MonoBehaviour {
 			Social.localUser.Authenticate ((bool success) => {
 				if (success) {
 					Social.ReportScore(PlayerPrefs.GetInt("mCoins", 5), "YOUR_MEDIUM_LEADERBOARD_ID", 
-					                   (bool successs) => {
-						if (successs) {
+					                   (bool reported) => {
+						if (reported) {
 							GooglePlayGames.PlayGamesPlatform.Instance.ShowLeaderboardUI("YOUR_MEDIUM_LEADERBOARD_ID");     
 						}
 					});
@@ -115,8 +115,8 @@ public class eSocial : MonoBehaviour {
 		if (Social.localUser.authenticated) {     
 			
 			Social.ReportScore(PlayerPrefs.GetInt("eCoins", 5), "YOUR_EXPERT_LEADERBOARD_ID", 
-			                   (bool successs) => {
-				if (successs) {
+			                   (bool reported) => {
+				if (reported) {
 					GooglePlayGames.PlayGamesPlatform.Instance.ShowLeaderboardUI("YOUR_EXPERT_LEADERBOARD_ID");     
 				}
 			});
@@ -125,8 +125,8 @@ public class eSocial : MonoBehaviour {
 			Social.localUser.Authenticate ((bool success) => {
 				if (success) {
 					Social.ReportScore(PlayerPrefs.GetInt("eCoins", 5), "YOUR_EXPERT_LEADERBOARD_ID", 
-					                   (bool successs) => {
-						if (successs) {
+					                   (bool reported) => {
+						if (reported) {
 							GooglePlayGames.PlayGamesPlatform.Instance.ShowLeaderboardUI("YOUR_EXPERT_LEADERBOARD_ID");    
 						}
 					});
@@ -153,11 +153,11 @@ public class eSocial : MonoBehaviour {
 	/// texture before the pixels are loaded into it.
 	/// </summary>
 	IEnumerator load (){
-		WWW url = new WWW("https://graph.facebook.com/" + FB.UserId + "/picture?type=large");
-		Texture2D sprite = new Texture2D(200, 200, TextureFormat.ARGB32, false);
-		yield return url;
-		pP.sprite = Sprite.Create(sprite, new Rect(0, 0, 200, 200), new Vector2(0.5f, 0.5f));
-		url.LoadImageIntoTexture(sprite);
+		WWW www = new WWW("https://graph.facebook.com/" + FB.UserId + "/picture?type=large");
+		Texture2D texture = new Texture2D(200, 200, TextureFormat.ARGB32, false);
+		yield return www;
+		pP.sprite = Sprite.Create(texture, new Rect(0, 0, 200, 200), new Vector2(0.5f, 0.5f));
+		www.LoadImageIntoTexture(texture);
 
 	}
 
@@ -177,7 +177,6 @@ public class eSocial : MonoBehaviour {
 	/// </summary>
 	public void invite () {
 		if (FB.IsLoggedIn) {	
-			FacebookDelegate callback = this.LogCallback;
 			FB.AppRequest(
 				"Come play this great game!",
 				null,
@@ -186,7 +185,7 @@ public class eSocial : MonoBehaviour {
 				null,
 				string.Empty,
 				string.Empty,
-				callback
+				LogCallback
 				);
 		}
 	}
