@@ -37,23 +37,23 @@ public class Questions : MonoBehaviour {
 
 	public bool won = false;
 
-	private bool reset = true;
+	private bool allDone = true;
 
 	// Use this for initialization
 	void Start () {
 
 		if (Application.loadedLevelName == "Easy") {
 
-			// reset stays true only when every question in this level is marked done, and then the
+			// allDone stays true only when every question in this level is marked done, and then the
 			// Congrats scene loads instead.
 			for (int i = 0; i < questions.Length; i++) {
 				if (PlayerPrefs.GetInt("e"+i, 0) == 0){
-					reset = false;
+					allDone = false;
 					break;
 				}
 			}
 
-			if(reset){
+			if(allDone){
 				Application.LoadLevel("Congrats");
 				return;
 			}
@@ -92,12 +92,12 @@ public class Questions : MonoBehaviour {
 
 			for (int i = 0; i < questions.Length; i++) {
 				if (PlayerPrefs.GetInt("m"+i, 0) == 0){
-					reset = false;
+					allDone = false;
 					break;
 				}
 			}
 			
-			if(reset){
+			if(allDone){
 				Application.LoadLevel("Congrats");
 				return;
 			}
@@ -133,12 +133,12 @@ public class Questions : MonoBehaviour {
 
 			for (int i = 0; i < questions.Length; i++) {
 				if (PlayerPrefs.GetInt("h"+i, 0) == 0){
-					reset = false;
+					allDone = false;
 					break;
 				}
 			}
 			
-			if(reset){
+			if(allDone){
 				Application.LoadLevel("Congrats");
 				return;
 			}

@@ -17,7 +17,7 @@ public class UI : MonoBehaviour {
 	public Canvas killCanvas;
 
 	bool playing = false;
-	int g;
+	int pick;
 
 	// Use this for initialization
 	void Start () {
@@ -88,9 +88,9 @@ public class UI : MonoBehaviour {
 	public void Kill (){
 		Time.timeScale = 1;
 		killCanvas.enabled = false;
-		g = Random.Range (0, 3);
-		if (!birds [g].GetComponent<Bird> ().correct) {
-			birds [g].GetComponent<Rigidbody2D> ().gravityScale = 2.5f;
+		pick = Random.Range (0, 3);
+		if (!birds [pick].GetComponent<Bird> ().correct) {
+			birds [pick].GetComponent<Rigidbody2D> ().gravityScale = 2.5f;
 			Resume ();
 			if (Application.loadedLevelName == "Medium") {
 				PlayerPrefs.SetInt ("mCoins", PlayerPrefs.GetInt ("mCoins", 5) - 8);
